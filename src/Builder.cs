@@ -20,18 +20,6 @@ namespace HasFileChanged
             for (int i = 0; i < lines.Length; i++)
             {
                 String line = lines[i];
-                if (line.Contains("/*"))
-                {
-                    if (!line.Contains("*/"))
-                    {
-                        comment = true;
-                        line = line.Substring(0, line.IndexOf("/*")); 
-                    }
-                    else
-                    {
-                        line = line.Substring(0, line.IndexOf("/*")) + line.Substring(line.IndexOf("*/") + 2);
-                    }
-                }
                 if (comment)
                 {
                     if (line.Contains("*/"))
@@ -42,6 +30,18 @@ namespace HasFileChanged
                     else
                     {
                         continue;
+                    }
+                }
+                if (line.Contains("/*"))
+                {
+                    if (!line.Contains("*/"))
+                    {
+                        comment = true;
+                        line = line.Substring(0, line.IndexOf("/*")); 
+                    }
+                    else
+                    {
+                        line = line.Substring(0, line.IndexOf("/*")) + line.Substring(line.IndexOf("*/") + 2);
                     }
                 }
 

@@ -56,5 +56,15 @@ namespace HasFileChanged.Tests
                 Assert.Equal(2, ManifestLines(form).Length);
             }
         }
+
+        [Fact]
+        public void KeepsCodeInFrontOfBlockCommentRunningOnToNextLines()
+        {
+            using (Form1 form = ShowForm())
+            {
+                form.Controls["rtfCode"].Text = "int a = 1; /* start\n end */ int c;\nint b;";
+                Assert.Equal("int a = 1;\nint c;\nint b;", form.Controls["rtfMeaningfulCode"].Text);
+            }
+        }
     }
 }
