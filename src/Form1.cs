@@ -79,9 +79,8 @@ namespace HasFileChanged
                     sb.Append(s);
                 }
                 rtfCode.Text = sb.ToString();
+                InitialBuild();
             }
-
-            InitialBuild();
         }
 
         private void btnDoDirectory_Click(object sender, EventArgs e)

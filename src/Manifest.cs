@@ -93,6 +93,11 @@ namespace HasFileChanged
                 }
             }
 
+            foreach (String fileName in _projectFiles.Keys)
+            {
+                if (!newProjectFiles.ContainsKey(fileName)) anyMeaningfulChanges = true; // File removed from project
+            }
+
             // Save Manifest
             SaveManifest(newProjectFiles);            
 
@@ -108,10 +113,10 @@ namespace HasFileChanged
             {              
                 String[] splitLine = csvLine.Split(',');
                 ManifestFileInfo projFileInfo = new ManifestFileInfo(); 
-                projFileInfo.fileName = splitLine[0].Trim(); 
-                projFileInfo.md5 = splitLine[1].Trim(); 
+                projFileInfo.fileName = String.Join(",", splitLine, 0, splitLine.Length - 2).Trim(); 
+                projFileInfo.md5 = splitLine[splitLine.Length - 2].Trim(); 
                 projFileInfo.version = 0;
-                int.TryParse(splitLine[2].Trim(), out projFileInfo.version); 
+                int.TryParse(splitLine[splitLine.Length - 1].Trim(), out projFileInfo.version); 
                 projectFiles.Add(projFileInfo.fileName, projFileInfo); 
             }
             return projectFiles;

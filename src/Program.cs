@@ -60,7 +60,7 @@ namespace HasFileChanged
                             }
                             else if (assemblyInfoDir.Extension.Equals(".cs"))
                             {
-                                IncrementCSVersion(assemblyInfoDir.FullName, dirInfo.FullName);
+                                if (!IncrementCSVersion(assemblyInfoDir.FullName, dirInfo.FullName)) return 1;
                             }
                         }
 
@@ -69,7 +69,7 @@ namespace HasFileChanged
                     catch (System.Exception ex)
                     {
                         MessageBox.Show(errorText);
-
+                        return 1;
                     }
                 }
                 else
@@ -148,6 +148,7 @@ namespace HasFileChanged
             catch (Exception ex)
             {
                 MessageBox.Show(errorText); 
+                return false;
             }
             return true;
         }
@@ -169,7 +170,7 @@ namespace HasFileChanged
 
                         int start = line.IndexOf("/*//*/") + 6;
                         int end = start;
-                        while (line[end] >= '0' && line[end] <= '9')
+                        while (end < line.Length && line[end] >= '0' && line[end] <= '9')
                         {
                             end++;
                         }       
