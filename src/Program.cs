@@ -85,7 +85,6 @@ namespace HasFileChanged
                 MessageBox.Show(ex.ToString());
                 return 1;
             }
-            return 0;
         }
 
         public static bool IncrementCSVersion(String assemblyFileLocation, String outputPath)
@@ -98,7 +97,6 @@ namespace HasFileChanged
                 if (System.IO.File.Exists(assemblyFileLocation))
                 {
                     errorText = "Error reading assembly file";
-                    StringBuilder newAssemblyText = new StringBuilder();
                     String[] assemblyLines = System.IO.File.ReadAllLines(assemblyFileLocation);
                     for (int i = 0; i < assemblyLines.Length; i++)
                     {
@@ -158,7 +156,6 @@ namespace HasFileChanged
             if (System.IO.File.Exists(assemblyFileLocation))
             {
                 Console.WriteLine("Increment Java Version");
-                StringBuilder newAssemblyText = new StringBuilder();
                 String[] assemblyLines = System.IO.File.ReadAllLines(assemblyFileLocation);
                 for (int i = 0; i < assemblyLines.Length; i++)
                 {
