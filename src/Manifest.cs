@@ -16,7 +16,7 @@ namespace HasFileChanged
             public String md5;
             public int version;
 
-            public String ToString()
+            public override String ToString()
             {
                 return fileName + ", " + md5 + ", " + version;
             }
