@@ -27,7 +27,7 @@ namespace HasFileChanged
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.txtManifest = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnBuild = new System.Windows.Forms.Button();
             this.lblVersion = new System.Windows.Forms.Label();
             this.btnOpen = new System.Windows.Forms.Button();
             this.rtfCode = new System.Windows.Forms.RichTextBox();
@@ -46,15 +46,15 @@ namespace HasFileChanged
             this.txtManifest.TabIndex = 1;
             this.txtManifest.WordWrap = false;
             // 
-            // button1
+            // btnBuild
             // 
-            this.button1.Location = new System.Drawing.Point(475, 12);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 2;
-            this.button1.Text = "Build";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnBuild.Location = new System.Drawing.Point(475, 12);
+            this.btnBuild.Name = "btnBuild";
+            this.btnBuild.Size = new System.Drawing.Size(75, 23);
+            this.btnBuild.TabIndex = 2;
+            this.btnBuild.Text = "Build";
+            this.btnBuild.UseVisualStyleBackColor = true;
+            this.btnBuild.Click += new System.EventHandler(this.btnBuild_Click);
             // 
             // lblVersion
             // 
@@ -117,7 +117,7 @@ namespace HasFileChanged
             this.Controls.Add(this.rtfCode);
             this.Controls.Add(this.btnOpen);
             this.Controls.Add(this.lblVersion);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnBuild);
             this.Controls.Add(this.txtManifest);
             this.Name = "Form1";
             this.Text = "Form1";
@@ -128,7 +128,7 @@ namespace HasFileChanged
         }
 
         private System.Windows.Forms.TextBox txtManifest;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnBuild;
         private System.Windows.Forms.Label lblVersion;
         private System.Windows.Forms.Button btnOpen;
         private System.Windows.Forms.RichTextBox rtfCode;

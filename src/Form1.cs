@@ -39,7 +39,7 @@ namespace HasFileChanged
             _md5Versions.Add(md5, _version);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnBuild_Click(object sender, EventArgs e)
         {
             string code = Builder.Build(rtfCode.Text);
             rtfMeaningfulCode.Text = code;

@@ -38,7 +38,7 @@ namespace HasFileChanged.Tests
             using (Form1 form = ShowForm())
             {
                 Control code = form.Controls["rtfCode"];
-                Button build = (Button)form.Controls["button1"];
+                Button build = (Button)form.Controls["btnBuild"];
                 string original = code.Text;
 
                 code.Text = original.Replace("a + b", "a - b");
