@@ -77,10 +77,10 @@ namespace HasFileChanged
 
         public static string GetMD5Hash(string input)
         {
-            MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             byte[] bs = System.Text.Encoding.UTF8.GetBytes(input);
-            bs = x.ComputeHash(bs);
-            x.Dispose();
+            bs = md5.ComputeHash(bs);
+            md5.Dispose();
             System.Text.StringBuilder s = new System.Text.StringBuilder();
             foreach (byte b in bs)
             {
